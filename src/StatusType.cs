@@ -1,6 +1,3 @@
-using Gwen.Control;
-using Color = Gwen.Color;
-
 namespace Pixelz
 {
     /// <summary>

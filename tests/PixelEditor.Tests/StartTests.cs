@@ -1,0 +1,25 @@
+using Microsoft.Xna.Framework.Graphics;
+using Xunit;
+
+// The editor's state is static, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Pixelz.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void StartJoinsTheEditorsParts()
+        {
+            Game1 game = new Game1();
+            Global.Link(game, game.GraphicsDevice, new SpriteBatch(game.GraphicsDevice), game.Content);
+            Global.LoadContent();
+
+            Assert.True(FormControl.form.Visible);
+            Assert.Equal(32, DrawHandler.Width);
+            Assert.Equal(32, DrawHandler.Height);
+            Assert.All(DrawHandler.texture, c => Assert.Equal(Color.TransparentBlack, c));
+            Assert.Single(DrawHandler.historyPoints);
+        }
+    }
+}
