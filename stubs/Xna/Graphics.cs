@@ -235,26 +235,34 @@ namespace Microsoft.Xna.Framework.Graphics
             int left = (int)Math.Round(x), top = (int)Math.Round(y);
             int right = (int)Math.Round(x + width), bottom = (int)Math.Round(y + height);
             int bufferWidth = device.Viewport.Width, bufferHeight = device.Viewport.Height;
-            if (right <= left || bottom <= top) return;
-
             int[] target = device.Pixels;
+            int x0 = Math.Max(left, 0), x1 = Math.Min(right, bufferWidth);
+            if (x1 <= x0) return;
+            int[] columns = new int[x1 - x0];
+            for (int px = x0; px < x1; px++)
+                columns[px - x0] = source.X + (int)((px - left + 0.5) * source.Width / (right - left));
+
             for (int py = Math.Max(top, 0); py < Math.Min(bottom, bufferHeight); py++)
             {
                 int sy = source.Y + (int)((py - top + 0.5) * source.Height / (bottom - top));
-                for (int px = Math.Max(left, 0); px < Math.Min(right, bufferWidth); px++)
+                if (sy < 0 || sy >= texture.Height) continue;
+                for (int i = 0; i < columns.Length; i++)
                 {
-                    int sx = source.X + (int)((px - left + 0.5) * source.Width / (right - left));
-                    if (sx < 0 || sy < 0 || sx >= texture.Width || sy >= texture.Height) continue;
-
-                    Color c = texture.data[sy * texture.Width + sx];
+                    if (columns[i] < 0 || columns[i] >= texture.Width) continue;
+                    Color c = texture.data[sy * texture.Width + columns[i]];
                     int a = c.A * tint.A / 255;
                     if (a == 0) continue;
-                    int d = target[py * bufferWidth + px];
-                    int r = Blend(c.R * tint.R / 255, d >> 16, a);
-                    int g = Blend(c.G * tint.G / 255, d >> 8, a);
-                    int b = Blend(c.B * tint.B / 255, d, a);
-                    int da = (d >> 24) & 255;
-                    target[py * bufferWidth + px] = ((a + da * (255 - a) / 255) << 24) | (r << 16) | (g << 8) | b;
+                    int r = c.R * tint.R / 255, g = c.G * tint.G / 255, b = c.B * tint.B / 255;
+                    int index = py * bufferWidth + x0 + i;
+                    if (a < 255)
+                    {
+                        int d = target[index];
+                        r = Blend(r, d >> 16, a);
+                        g = Blend(g, d >> 8, a);
+                        b = Blend(b, d, a);
+                        a += ((d >> 24) & 255) * (255 - a) / 255;
+                    }
+                    target[index] = (a << 24) | (r << 16) | (g << 8) | b;
                 }
             }
         }
