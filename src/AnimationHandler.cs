@@ -45,8 +45,9 @@ namespace Pixelz
                         cellCurrent.Y = 0;
                 }
                 // Positions are compared as linear indices. With 4 cells across and endPos (3,1),
-                // the end index is 3+1*4=7; reaching it jumps back to startPos.
-                if (cellCurrent.X + cellCurrent.Y * DrawHandler.CellsAccross >= endPos.X + endPos.Y * DrawHandler.CellsAccross)
+                // the end index is 3+1*4=7; that last cell is shown, and passing it jumps back to
+                // startPos.
+                if (cellCurrent.X + cellCurrent.Y * DrawHandler.CellsAccross > endPos.X + endPos.Y * DrawHandler.CellsAccross)
                 {
                     cellCurrent = startPos;
                 }

@@ -51,7 +51,7 @@ namespace Pixelz
                             chunks.Add(line.Substring(lastChunkStart, i - lastChunkStart));
                         }
                     }
-                    else if(line[i] == ' ' || line[i]== '(' || line[i]==')')
+                    else if(line[i] == ' ' || line[i]== '(' || line[i]==')' || line[i]=='=')
                     {
                         separators.Add(line[i]);
                         chunks.Add(line.Substring(lastChunkStart, i - lastChunkStart));
@@ -92,9 +92,9 @@ namespace Pixelz
                     }
                     else if (separators.Count == 1)
                     {
-                        // Only a space can reach here, since '=' is never collected as a
-                        // separator. "tool pencil" sets the tool, and "tool = pencil" gives 3
-                        // chunks and is rejected.
+                        // A space or '=' separates the name from the value. "tool pencil" and
+                        // "tool=pencil" set the tool, and "tool = pencil" gives 3 chunks and is
+                        // rejected.
                         if (separators[0] == ' ' || separators[0] == '=')
                         {
                             if (Database.setVariable(chunks[0].ToLower(), chunks[1]))

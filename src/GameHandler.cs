@@ -28,6 +28,7 @@ namespace Pixelz
                 DrawHandler.Update(gameTime);
                 ToolBar.Update(gameTime);
                 ColorPicker.Update(gameTime);
+                ColorPickerWindow.Update(gameTime);
                 AnimationHandler.Update(gameTime);
                 Selection.Update();
 
@@ -124,6 +125,7 @@ namespace Pixelz
             DrawHandler.Draw(gameTime);
             ColorPicker.Draw(gameTime);
             AnimationHandler.Draw(gameTime);
+            ColorPickerWindow.Draw(gameTime);
             // The cast truncates toward zero, so -0.5 reads as 0 and the column just left of the
             // picture also shows 0.
             int x = (int)(View.mousePos.X / 10f);

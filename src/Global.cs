@@ -177,8 +177,8 @@ namespace Pixelz
         /// <summary>
         /// Counts how many whole cells of width and height fit into pos, moving away from zero:
         /// (40,5) with 18x18 cells gives (2,0). At a zero coordinate the sign division gives NaN,
-        /// which casts to an unreliable int, and the loop only ends once the remainder is at most
-        /// one cell.
+        /// which casts to an unreliable int, and the loop only ends once the remainder is less than
+        /// one cell, so a position on a cell's first pixel counts into that cell.
         /// </summary>
         public static Point gridPos(Vector2 pos, int width, int height)
         {
@@ -189,15 +189,15 @@ namespace Pixelz
 
             Point gridPos = Point.Zero;
 
-            while (Math.Abs(localPos.X) > width || Math.Abs(localPos.Y) > height)
+            while (Math.Abs(localPos.X) >= width || Math.Abs(localPos.Y) >= height)
             {
-                if (Math.Abs(localPos.X) > width)
+                if (Math.Abs(localPos.X) >= width)
                 {
                     localPos.X -= width * xPos;
 
                     gridPos.X += xPos;
                 }
-                if (Math.Abs(localPos.Y) > height)
+                if (Math.Abs(localPos.Y) >= height)
                 {
                     localPos.Y -= height * yPos;
 
