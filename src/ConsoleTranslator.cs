@@ -93,7 +93,7 @@ namespace Pixelz
                     else if (separators.Count == 1)
                     {
                         // A space or '=' separates the name from the value. "tool pencil" and
-                        // "tool=pencil" set the tool, and "tool = pencil" gives 3 chunks and is
+                        // "tool=pencil" set the tool, and "tool = pencil" gives 4 chunks and is
                         // rejected.
                         if (separators[0] == ' ' || separators[0] == '=')
                         {
