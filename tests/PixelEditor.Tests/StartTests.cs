@@ -11,9 +11,7 @@ namespace Pixelz.Tests
         [Fact]
         public void StartJoinsTheEditorsParts()
         {
-            Game1 game = new Game1();
-            Global.Link(game, game.GraphicsDevice, new SpriteBatch(game.GraphicsDevice), game.Content);
-            Global.LoadContent();
+            Editor.Start();
 
             Assert.True(FormControl.form.Visible);
             Assert.Equal(32, DrawHandler.Width);
