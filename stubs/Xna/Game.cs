@@ -40,7 +40,6 @@ namespace Microsoft.Xna.Framework
     public class GraphicsDeviceManager
     {
         readonly Game game;
-        FormBorderStyle windowedBorder;
 
         public bool IsFullScreen { get; set; }
 
@@ -49,8 +48,7 @@ namespace Microsoft.Xna.Framework
         public void ApplyChanges()
         {
             Form form = game.Window.form;
-            if (IsFullScreen && form.FormBorderStyle != FormBorderStyle.None) windowedBorder = form.FormBorderStyle;
-            form.FormBorderStyle = IsFullScreen ? FormBorderStyle.None : windowedBorder;
+            form.FormBorderStyle = IsFullScreen ? FormBorderStyle.None : FormBorderStyle.Sizable;
             form.WindowState = IsFullScreen ? FormWindowState.Maximized : FormWindowState.Normal;
         }
     }

@@ -1,9 +1,8 @@
 // A plain stand-in for XNA 3.1's graphics types: sprites are drawn in software and text with GDI+
-// into a back buffer that the Game's form shows; a renderer is not rebuilt. Left out: shaders (Effect keeps its parameters but
-// runs nothing), rotation, origin, SpriteEffects, layer depth and sorting (sprites are drawn in call
+// into a back buffer that the Game's form shows; a renderer is not rebuilt. Left out: shaders (Effect
+// accepts its parameters but runs nothing), rotation, origin, SpriteEffects, layer depth and sorting (sprites are drawn in call
 // order), models (Model only exists to be named), render targets and every other device state.
 using System;
-using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using Bitmap = System.Drawing.Bitmap;
@@ -273,7 +272,7 @@ namespace Microsoft.Xna.Framework.Graphics
         }
     }
 
-    /// <summary>No shader runs: the parameters are kept and what is drawn between Begin and End stays as it is.</summary>
+    /// <summary>No shader runs: parameters are accepted and what is drawn between Begin and End stays as it is.</summary>
     public class Effect
     {
         public EffectParameterCollection Parameters = new EffectParameterCollection();
@@ -287,23 +286,12 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public class EffectParameterCollection
     {
-        readonly Dictionary<string, EffectParameter> parameters = new Dictionary<string, EffectParameter>();
-
-        public EffectParameter this[string name]
-        {
-            get
-            {
-                if (!parameters.ContainsKey(name)) parameters[name] = new EffectParameter();
-                return parameters[name];
-            }
-        }
+        public EffectParameter this[string name] { get { return new EffectParameter(); } }
     }
 
     public class EffectParameter
     {
-        Vector4 value;
-
-        public void SetValue(Vector4 value) { this.value = value; }
+        public void SetValue(Vector4 value) { }
     }
 
     public class EffectTechnique
