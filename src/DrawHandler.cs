@@ -211,7 +211,7 @@ namespace Pixelz
                     }
                     else if (tool == Tools.Noise)
                     {
-                        if (Global.MouseLeftPressed())
+                        if (Global.MouseLeftPressed() && MouseInside)
                         {
                             NoiseBucket(mouseGrid.X, mouseGrid.Y, GetColor(mouseGrid.X, mouseGrid.Y), true, 5000, noiseAmount);
                             AddHistory();
@@ -382,7 +382,7 @@ namespace Pixelz
         /// <summary>
         /// Same flood as PaintBucket, but each pixel gets toChangeColor shifted by one random
         /// offset in [-amount, amount) on all three channels. A pixel only stops matching once its
-        /// offset is non-zero; with offset 0 it still equals toChangeColor and may be revisited
+        /// shifted colour differs; while it still equals toChangeColor it may be revisited
         /// until level runs out.
         /// </summary>
         private static void NoiseBucket(int x, int y, Color toChangeColor, bool primary, int level, int amount)
@@ -390,8 +390,8 @@ namespace Pixelz
             if (level == 0) return;
 
             int offset = Global.rand.Next(-amount, amount);
-            // The byte casts wrap rather than clamp. Example: R = 250 with offset +10 becomes 4.
-            ChangeColor(x, y, new Color((byte)(toChangeColor.R + offset), (byte)(toChangeColor.G + offset), (byte)(toChangeColor.B + offset), toChangeColor.A));
+            // Each channel is clamped to 0..255. Example: R = 250 with offset +10 becomes 255.
+            ChangeColor(x, y, new Color((byte)Math.Max(0, Math.Min(255, toChangeColor.R + offset)), (byte)Math.Max(0, Math.Min(255, toChangeColor.G + offset)), (byte)Math.Max(0, Math.Min(255, toChangeColor.B + offset)), toChangeColor.A));
 
             if (x > 0)
             {

@@ -82,22 +82,24 @@ namespace Pixelz.Tests
         }
 
         [Fact]
-        public void NoiseFillsTheRegionWithColoursNearTheStartColour()
+        public void NoiseFillsTheRegionWithColoursNearTheStartColourClampedAndOnlyInsideThePicture()
         {
-            Color grey = new Color(100, 100, 100);
-            for (int i = 0; i < DrawHandler.texture.Length; i++) DrawHandler.texture[i] = grey;
+            for (int i = 0; i < DrawHandler.texture.Length; i++) DrawHandler.texture[i] = Color.Black;
             DrawHandler.tool = Tools.Noise;
+
+            Editor.Click(Editor.Pixel(-10, 5));
+            Assert.All(DrawHandler.texture, c => Assert.Equal(Color.Black, c));
 
             Editor.Click(Editor.Pixel(5, 5));
 
             Assert.All(DrawHandler.texture, c =>
             {
-                Assert.InRange(c.R, 85, 114);
+                Assert.InRange(c.R, 0, 14);
                 Assert.Equal(c.R, c.G);
                 Assert.Equal(c.R, c.B);
                 Assert.Equal(255, c.A);
             });
-            Assert.True(DrawHandler.texture.Count(c => c != grey) > 900);
+            Assert.True(DrawHandler.texture.Count(c => c != Color.Black) > 300);
             Assert.Equal(2, DrawHandler.historyPoints.Count);
         }
 
