@@ -48,23 +48,24 @@ namespace Pixelz
             // The texture stays bound, so the upload and the TexParameter calls below apply to it.
             GL.BindTexture(TextureTarget.Texture2D, id);
 
-            //4. Load bitmap
-            Bitmap bitmap = new Bitmap(path);
-
-            //5. Update texture data
-            System.Drawing.Imaging.BitmapData data = bitmap.LockBits(new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            // Format32bppArgb lays each pixel out in memory as B, G, R, A, which is why the upload
-            // uses Bgra.
-            GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, data.Width, data.Height, 0, OpenTK.Graphics.OpenGL.PixelFormat.Bgra, PixelType.UnsignedByte, data.Scan0);
-
             Texture2D finnishedTexture;
 
-            if (!animated)
-                finnishedTexture = new Texture2D(filename, id, data.Width, data.Height);
-            else
-                finnishedTexture = new Texture2D(filename, id, data.Width, data.Height, animatedAmount, 50f);
+            //4. Load bitmap
+            using (Bitmap bitmap = new Bitmap(path))
+            {
+                //5. Update texture data
+                System.Drawing.Imaging.BitmapData data = bitmap.LockBits(new System.Drawing.Rectangle(0, 0, bitmap.Width, bitmap.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                // Format32bppArgb lays each pixel out in memory as B, G, R, A, which is why the upload
+                // uses Bgra.
+                GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, data.Width, data.Height, 0, OpenTK.Graphics.OpenGL.PixelFormat.Bgra, PixelType.UnsignedByte, data.Scan0);
 
-            bitmap.UnlockBits(data);
+                if (!animated)
+                    finnishedTexture = new Texture2D(filename, id, data.Width, data.Height);
+                else
+                    finnishedTexture = new Texture2D(filename, id, data.Width, data.Height, animatedAmount, 50f);
+
+                bitmap.UnlockBits(data);
+            }
 
             GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMinFilter, pixelated ? (int)TextureMinFilter.Nearest : (int)TextureMinFilter.Linear);
             GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMagFilter, pixelated ? (int)TextureMagFilter.Nearest : (int)TextureMagFilter.Linear);

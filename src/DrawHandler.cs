@@ -43,6 +43,8 @@ namespace Pixelz
 
         public static List<Color[]> historyPoints;
 
+        private static Texture2D preview;
+
         #endregion
 
         public static void ChangedClientBounds(Rectangle clientBounds)
@@ -79,7 +81,8 @@ namespace Pixelz
             AnimationHandler.endPos = new Point(CellsAccross - 1, CellsDown - 1);
 
             // A new Texture2D is created every frame from the buffer, so Global.picture always
-            // reflects edits made on the previous frame.
+            // reflects edits made on the previous frame; the one it replaces is disposed.
+            Global.picture.Dispose();
             Global.picture = new Texture2D(Global.graphics, Width, Height);
             Global.picture.SetData(texture);
 
@@ -249,20 +252,22 @@ namespace Pixelz
                 if (Global.KeyDown(Keys.LeftShift) || Global.KeyDown(Keys.RightShift))
                 {
                     Point cell = Global.gridPos(new Vector2(mouseGrid.X, mouseGrid.Y), cellWidth, cellHeight);
+                    // As with E, only a tile inside the canvas is copied.
+                    bool cellInside = cell.X >= 0 && cell.X < CellsAccross && cell.Y >= 0 && cell.Y < CellsDown;
 
-                    if (Global.KeyPress(Keys.Up) && cell.Y > 0)
+                    if (Global.KeyPress(Keys.Up) && cellInside && cell.Y > 0)
                     {
                         CopyCellTo(cell, new Point(cell.X, cell.Y - 1));
                     }
-                    if (Global.KeyPress(Keys.Left) && cell.X > 0)
+                    if (Global.KeyPress(Keys.Left) && cellInside && cell.X > 0)
                     {
                         CopyCellTo(cell, new Point(cell.X - 1, cell.Y));
                     }
-                    if (Global.KeyPress(Keys.Down) && cell.Y < CellsDown - 1)
+                    if (Global.KeyPress(Keys.Down) && cellInside && cell.Y < CellsDown - 1)
                     {
                         CopyCellTo(cell, new Point(cell.X, cell.Y + 1));
                     }
-                    if (Global.KeyPress(Keys.Right) && cell.X < CellsAccross - 1)
+                    if (Global.KeyPress(Keys.Right) && cellInside && cell.X < CellsAccross - 1)
                     {
                         CopyCellTo(cell, new Point(cell.X + 1, cell.Y));
                     }
@@ -345,14 +350,14 @@ namespace Pixelz
         /// <summary>
         /// Recursive four-way flood fill that replaces every connected pixel equal to
         /// toChangeColor. The level argument caps recursion depth at the value passed (5000 from
-        /// Update), so a large region may be only partly filled. The caller must ensure the fill
-        /// colour differs from toChangeColor, or the filled pixel still matches and recursion runs
-        /// until level reaches zero.
+        /// Update), so a large region may be only partly filled. A pixel that still matches after
+        /// painting, as when replaceColor blends in a transparent colour, ends the flood there.
         /// </summary>
         private static void PaintBucket(int x, int y, Color toChangeColor, bool primary, int level)
         {
             if (level == 0) return;
             ChangeColor(x, y, primary ? colorPrimary : colorSecondary);
+            if (GetColor(x, y) == toChangeColor) return;
 
             if (x > 0)
             {
@@ -545,6 +550,7 @@ namespace Pixelz
         /// </summary>
         public static void UpdatePicture()
         {
+            Global.picture.Dispose();
             Global.picture = new Texture2D(Global.graphics, Width, Height);
             Global.picture.SetData(texture);
         }
@@ -568,8 +574,11 @@ namespace Pixelz
                     texture, new Point(Width, Height));
             }
 
+            // The previous frame's preview has been drawn by now, so it is disposed.
+            if (preview != null) preview.Dispose();
             Texture2D rtn = new Texture2D(Global.graphics, Width, Height);
             rtn.SetData(texture);
+            preview = rtn;
             return rtn;
         }
 
@@ -670,6 +679,7 @@ namespace Pixelz
             Width = width;
             Height = height;
             DrawHandler.texture = new Color[width * height];
+            Global.picture.Dispose();
             Global.picture = new Texture2D(Global.graphics, width, height);
 
             for (int x = 0; x < width; x++)

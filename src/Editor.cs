@@ -50,9 +50,9 @@ namespace Pixelz
         List<Action> temporaryActions;
         /// <summary>
         /// The tool to restore when Alt is released; it is only set while Alt is held and no stroke
-        /// is in progress.
+        /// is in progress, and is ColorPick while no temporary pick is active.
         /// </summary>
-        Tools colorPickReturnTool;
+        Tools colorPickReturnTool = Tools.ColorPick;
         #endregion
 
 
@@ -182,17 +182,26 @@ namespace Pixelz
             {
                 // Copies pixel by pixel into a new Bitmap; the cost grows with Width × Height,
                 // e.g. 256×256 is 65,536 GetPixel/SetPixel calls.
-                Bitmap m = new Bitmap(image.Width, image.Height);
-                for (int x = 0; x < image.Width; x++)
+                using (Bitmap m = new Bitmap(image.Width, image.Height))
                 {
-                    for (int y = 0; y < image.Height; y++)
+                    for (int x = 0; x < image.Width; x++)
                     {
-                        m.SetPixel(x, y, image.GetPixel(x, y));
+                        for (int y = 0; y < image.Height; y++)
+                        {
+                            m.SetPixel(x, y, image.GetPixel(x, y));
+                        }
                     }
-                }
 
-                // Bitmap.Save(string) picks the encoder from the file name's extension.
-                m.Save(filePath);
+                    // A new Bitmap has no file format of its own, so the encoder is chosen from the
+                    // extension; any other extension is written as PNG.
+                    string ext = Path.GetExtension(filePath).ToLower();
+                    System.Drawing.Imaging.ImageFormat format = System.Drawing.Imaging.ImageFormat.Png;
+                    if (ext == ".jpg" || ext == ".jpeg") format = System.Drawing.Imaging.ImageFormat.Jpeg;
+                    if (ext == ".bmp") format = System.Drawing.Imaging.ImageFormat.Bmp;
+                    if (ext == ".gif") format = System.Drawing.Imaging.ImageFormat.Gif;
+                    if (ext == ".tiff") format = System.Drawing.Imaging.ImageFormat.Tiff;
+                    m.Save(filePath, format);
+                }
                 // Set only after a successful save, so a failed write keeps the previous target
                 // file.
                 if (setAsActiveFile) fileEditing = filePath;
@@ -481,11 +490,12 @@ namespace Pixelz
             }
             else
             {
-                // The second check keeps a user-selected colour pick from being replaced by a
-                // stale return tool.
+                // The second check keeps a user-selected colour pick from being replaced; the
+                // return tool is cleared once used, so it is never stale.
                 if (toolCurrent == Tools.ColorPick && colorPickReturnTool != Tools.ColorPick)
                 {
                     toolCurrent = colorPickReturnTool;
+                    colorPickReturnTool = Tools.ColorPick;
                     StatusUpdate("End Temp Color Pick");
                 }
             }

@@ -132,8 +132,9 @@ namespace Pixelz
             GraphicsDevice.Clear(Color.Black);
 
             // The pixelate pass covers only GameHandler's drawing and the pause overlay; ToolBar
-            // and Console draw after End and so fall outside it.
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+            // and Console draw after End and so fall outside it. Immediate sorting sends each
+            // sprite while the pass is active.
+            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.None);
             pixelEffect.Begin();
             pixelEffect.CurrentTechnique.Passes[0].Begin();
             GameHandler.Draw(gameTime);

@@ -35,8 +35,8 @@ namespace Pixelz
 
         public WorkingImage(string filePath)
         {
-            Bitmap bmp = new Bitmap(filePath);
-            CreateFromBitmap(bmp);
+            using (Bitmap bmp = new Bitmap(filePath))
+                CreateFromBitmap(bmp);
 
             actions = new List<Action>();
         }
@@ -196,11 +196,12 @@ namespace Pixelz
             
             GL.MatrixMode(MatrixMode.Projection);
             GL.PushMatrix();
-            Matrix4 mat = Matrix4.CreateScale(scale);
+            Matrix4 mat = Matrix4.CreateScale(scale) * Matrix4.CreateTranslation(position.X, position.Y, 0);
             GL.MultMatrix(ref mat);
             
-            // Positions are in pixel units, so the scale pushed onto the projection matrix sets
-            // on-screen size; it is popped afterwards so later drawing is unaffected.
+            // Positions are in pixel units, so the scale and then the move to position, pushed onto
+            // the projection matrix, set on-screen size and place, as for the background quad; it
+            // is popped afterwards so later drawing is unaffected.
             GL.DrawArrays(PrimitiveType.Quads, 0, Width * Height * 4);
 
             GL.PopMatrix();

@@ -10,7 +10,7 @@ using Bitmap = System.Drawing.Bitmap;
 namespace Microsoft.Xna.Framework.Graphics
 {
     public enum SpriteBlendMode { AlphaBlend }
-    public enum SpriteSortMode { Deferred }
+    public enum SpriteSortMode { Deferred, Immediate }
     public enum SaveStateMode { None }
     public enum SpriteEffects { None }
     public enum ImageFileFormat { Jpg, Png }
@@ -98,6 +98,7 @@ namespace Microsoft.Xna.Framework.Graphics
     public class Texture2D
     {
         internal readonly Color[] data;
+        internal bool disposed;
 
         public int Width { get; private set; }
         public int Height { get; private set; }
@@ -117,6 +118,12 @@ namespace Microsoft.Xna.Framework.Graphics
         public void GetData<T>(T[] data) where T : struct
         {
             Array.Copy(this.data, data, this.data.Length);
+        }
+
+        /// <summary>As on a device, a disposed texture can no longer be drawn.</summary>
+        public void Dispose()
+        {
+            disposed = true;
         }
 
         public void Save(string filename, ImageFileFormat format)
@@ -230,6 +237,7 @@ namespace Microsoft.Xna.Framework.Graphics
         /// <summary>Nearest-neighbour scaling, then alpha blending over what is already drawn.</summary>
         void DrawImage(Texture2D texture, float x, float y, float width, float height, Rectangle source, Color tint)
         {
+            if (texture.disposed) throw new ObjectDisposedException("Texture2D");
             // Edges are rounded on their own, so sprites that meet in the world meet on screen.
             int left = (int)Math.Round(x), top = (int)Math.Round(y);
             int right = (int)Math.Round(x + width), bottom = (int)Math.Round(y + height);

@@ -51,6 +51,13 @@ namespace Pixelz.Tests
             Editor.Frame(Keys.LeftShift, Keys.Left);
             Assert.Equal(Color.Red, DrawHandler.GetColor(1, 1));
             Assert.Equal(Color.TransparentBlack, DrawHandler.GetColor(17, 17));
+
+            // Left of the canvas there is no tile to copy.
+            int history = DrawHandler.historyPoints.Count;
+            Editor.Frame(Editor.Mouse(Editor.Pixel(-20, 1)), Keys.LeftShift);
+            Editor.Frame(Keys.LeftShift, Keys.Right);
+            Assert.Equal(Color.Red, DrawHandler.GetColor(1, 1));
+            Assert.Equal(history, DrawHandler.historyPoints.Count);
         }
 
         [Fact]

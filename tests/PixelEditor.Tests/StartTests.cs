@@ -1,3 +1,5 @@
+using System;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Xunit;
 
@@ -18,6 +20,13 @@ namespace Pixelz.Tests
             Assert.Equal(32, DrawHandler.Height);
             Assert.All(DrawHandler.texture, c => Assert.Equal(Color.TransparentBlack, c));
             Assert.Single(DrawHandler.historyPoints);
+
+            // Each frame's picture and preview replace the last ones, which are disposed.
+            Texture2D picture = Global.picture, preview = DrawHandler.getPicture();
+            Editor.Frame();
+            DrawHandler.getPicture();
+            Assert.Throws<ObjectDisposedException>(() => Global.spriteBatch.Draw(picture, Vector2.Zero, Color.White));
+            Assert.Throws<ObjectDisposedException>(() => Global.spriteBatch.Draw(preview, Vector2.Zero, Color.White));
         }
     }
 }

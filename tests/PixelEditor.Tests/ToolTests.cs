@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Xunit;
@@ -49,6 +50,12 @@ namespace Pixelz.Tests
                 Assert.Equal(Color.Red, DrawHandler.GetColor(3, y));
                 Assert.Equal(Color.White, DrawHandler.GetColor(31, y));
             }
+
+            // Blending in a transparent colour leaves the region as it was, and the fill ends.
+            DrawHandler.replaceColor = true;
+            DrawHandler.colorPrimary = new Color(Color.Blue, (byte)0);
+            Assert.True(Task.Run(() => Editor.Click(Editor.Pixel(0, 0))).Wait(10000));
+            Assert.Equal(Color.Black, DrawHandler.GetColor(0, 0));
         }
 
         [Fact]
