@@ -161,6 +161,7 @@ namespace Pixelz
                 // vertically.
                 My.font.Print(text, QFontAlignment.Centre, new Vector2(rec.X + rec.Width / 2 + window.ContentsRec.X, rec.Y + 4 + window.ContentsRec.Y));
                 QFont.End();
+                My.font.PopOptions();
             }
         }
     }

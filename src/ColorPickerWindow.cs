@@ -43,7 +43,9 @@ namespace Pixelz
         static void CreateTexture()
         {
             // This rebuilds the whole 255 by 255 square for the current hue. It has to be called
-            // again after the hue changes, which happens only when H is pressed.
+            // again after the hue changes, which happens only when H is pressed. The square it
+            // replaces is disposed.
+            if (colorPickerTexture != null) colorPickerTexture.Dispose();
             colorPickerTexture = new Texture2D(Global.graphics, 255, 255);
             Color[] colors = new Color[255 * 255];
             for(int s=0;s<255;s++)

@@ -50,9 +50,9 @@ namespace Pixelz
                 bool clicked = false;
                 for (int i = 0; i < windows.Count; i++)
                 {
-                    // Only the first panel containing the click gets it; since focused panels move
-                    // to the front, that is the topmost one.
-                    if (!clicked && windows[i].WindowRec.Contains(mousePos.X, mousePos.Y))
+                    // Only the first visible panel containing the click gets it; since focused panels
+                    // move to the front, that is the topmost one.
+                    if (!clicked && windows[i].Visible && windows[i].WindowRec.Contains(mousePos.X, mousePos.Y))
                     {
                         windows[i].MouseClick(Mouse.GetCursorState(), My.MousePress(true), new Vector2(mousePos.X - windows[i].WindowRec.X, mousePos.Y - windows[i].WindowRec.Y));
                         if (!windows[i].Focused)

@@ -141,11 +141,6 @@ namespace Pixelz
             // track.
             scrollBarSize = ((float)NavWindow.Height / numElementHeight) * NavWindow.Height;
             if (scrollBarSize > NavWindow.Height) scrollBarSize = NavWindow.Height;
-
-            if(Global.KeyPress(Keys.Z))
-            {
-                throw new Exception("stuff");
-            }
         }
 
         public static void SelectItem()
@@ -186,11 +181,19 @@ namespace Pixelz
 
         public static void GotoDirectory(string path)
         {
+            // Directory.GetFiles and GetDirectories throw on a missing or inaccessible path; the
+            // folder is then not entered and the current listing stays.
+            string[] files, folders;
+            try
+            {
+                files = Directory.GetFiles(path);
+                folders = Directory.GetDirectories(path);
+            }
+            catch (UnauthorizedAccessException) { return; }
+            catch (IOException) { return; }
             directoryOpen = path;
-            // Directory.GetFiles and GetDirectories throw on a missing or inaccessible path, and
-            // that exception leaves this method.
-            filesInDirectory = Directory.GetFiles(path);
-            foldersInDirectory = Directory.GetDirectories(path);
+            filesInDirectory = files;
+            foldersInDirectory = folders;
             selected = -1;
             // Selection and scroll reset because the old indices refer to the previous listing.
             scrollPercent = 0;
@@ -205,10 +208,8 @@ namespace Pixelz
         public static void SaveFile(string startDirectory)
         {
             type = NavigatorType.SaveFile;
-            // Does not fill the file and folder arrays, so Update relies on them having been set
-            // by an earlier GotoDirectory.
-            directoryOpen = startDirectory;
-            selected = -1;
+            // Lists the folder as OpenFile does, so Update hit-tests this folder's entries.
+            GotoDirectory(startDirectory);
         }
 
         public static void Draw()

@@ -350,7 +350,15 @@ namespace Pixelz
 
             if (dialogResult == System.Windows.Forms.DialogResult.OK)
             {
-                SetPalette(fileDialog.FileName);
+                // A file that is not a readable image is reported, and the palette kept.
+                try
+                {
+                    SetPalette(fileDialog.FileName);
+                }
+                catch (Exception)
+                {
+                    Editor.StatusUpdate("Could not load palette " + fileDialog.FileName, StatusType.Error);
+                }
             }
         }
         /// <summary>
@@ -360,7 +368,8 @@ namespace Pixelz
         /// </summary>
         public void SetPalette(string filename)
         {
-            // The file is read as-is; an unreadable path or image throws out of this method.
+            // The file is read as-is; an unreadable path or image throws out of this method, and
+            // the bitmap is disposed once its colours are read.
             Bitmap paletteMap = new Bitmap(filename);
             List<Color> colors = new List<Color>();
             colors.Add(Color.FromArgb(0, 0, 0, 0));
@@ -375,6 +384,7 @@ namespace Pixelz
                         colors.Add(c);
                 }
             }
+            paletteMap.Dispose();
             paletteWindow.Children[0].Children.Clear();
             int lineLength = 0;
             int linesDone = 0;

@@ -144,7 +144,7 @@ namespace Pixelz
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Name = "PicPropForm";
             this.Text = "Picture Properties";
-            this.Shown += new System.EventHandler(this.PicPropForm_Shown);
+            this.VisibleChanged += new System.EventHandler(this.PicPropForm_Shown);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -16,22 +16,26 @@ namespace Pixelz
 
         /// <summary>
         /// Accept applies the values and hides the form; the form is not closed, so it can be shown
-        /// again.
+        /// again. With a value that is not applied the form stays open.
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
-            ApplyChanges();
-            this.Hide();
+            if (ApplyChanges()) this.Hide();
         }
 
-        public void ApplyChanges()
+        public bool ApplyChanges()
         {
-            // int.Parse throws on empty or non-numeric text. The picture is resized before the
-            // cell sizes are set, so a bad cell value leaves the new picture size with the old
-            // cells.
-            DrawHandler.ResizePicture(int.Parse(WidthBox.Text), int.Parse(HeightBox.Text));
-            DrawHandler.cellWidth = int.Parse(CellWidthBox.Text);
-            DrawHandler.cellHeight = int.Parse(CellHeightBox.Text);
+            // Nothing is applied unless all four boxes hold whole numbers above zero, so an empty,
+            // non-numeric or zero box leaves the picture and its cells as they were.
+            int width, height, cellWidth, cellHeight;
+            if (!int.TryParse(WidthBox.Text, out width) || !int.TryParse(HeightBox.Text, out height) ||
+                !int.TryParse(CellWidthBox.Text, out cellWidth) || !int.TryParse(CellHeightBox.Text, out cellHeight) ||
+                width <= 0 || height <= 0 || cellWidth <= 0 || cellHeight <= 0)
+                return false;
+            DrawHandler.ResizePicture(width, height);
+            DrawHandler.cellWidth = cellWidth;
+            DrawHandler.cellHeight = cellHeight;
+            return true;
         }
 
         private void CancelButton_Click(object sender, EventArgs e)
@@ -41,7 +45,7 @@ namespace Pixelz
 
         /// <summary>
         /// The form is reused after Hide, so the boxes are refreshed from current values each time
-        /// it is shown.
+        /// it is shown or hidden.
         /// </summary>
         private void PicPropForm_Shown(object sender, EventArgs e)
         {

@@ -94,6 +94,10 @@ namespace Pixelz
             {
                 DrawHandler.tool = Tools.Rectangle;
             }
+            if (Global.KeyPress(Microsoft.Xna.Framework.Input.Keys.D4))
+            {
+                DrawHandler.tool = Tools.Circle;
+            }
             if (Global.KeyPress(Microsoft.Xna.Framework.Input.Keys.D5))
             {
                 DrawHandler.tool = Tools.Line;
@@ -115,9 +119,9 @@ namespace Pixelz
             recolorEffect.Parameters["newColor1"].SetValue(DrawHandler.colorPrimary.ToVector4());
             recolorEffect.Parameters["newColor2"].SetValue(DrawHandler.colorSecondary.ToVector4());
 
-            // The effect pass is begun after spriteBatch.Begin with Deferred sorting, so it is
-            // active when the batch draws at End.
-            Global.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
+            // The effect pass is begun after spriteBatch.Begin with Immediate sorting, so each
+            // sprite is sent to the device while the pass is active.
+            Global.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.None);
 
             recolorEffect.Begin();
             recolorEffect.CurrentTechnique.Passes[0].Begin();

@@ -85,6 +85,9 @@ namespace Pixelz
             size = new Vector2(windowRec.Width, windowRec.Height);
             colorReg = colorRegular;
             colorUnfoc = colorUnfocused;
+            // The tab keeps the default colour of the other constructor.
+            colorTab = Color.FromArgb(3556687);
+            colorTab = Color.FromArgb(255, colorTab);
 
             buttons = new List<Button>();
             minimized = false;

@@ -1,3 +1,4 @@
+using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Xunit;
@@ -107,6 +108,11 @@ namespace Pixelz.Tests
             Editor.Frame(Keys.G);
             Editor.Frame(Keys.G);
             Assert.Equal(2, ColorPickerWindow.hue);
+
+            // Holding H rebuilds the square each frame and disposes the one it replaces.
+            Texture2D square = ColorPickerWindow.colorPickerTexture;
+            Editor.Frame(Keys.H);
+            Assert.Throws<ObjectDisposedException>(() => Global.spriteBatch.Draw(square, Vector2.Zero, Color.White));
 
             // The square starts 5 pixels inside the 400x400 window centred in 800x600.
             Editor.Frame(Editor.Mouse(new Point(205 + 40, 105 + 100), left: true));

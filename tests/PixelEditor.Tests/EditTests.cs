@@ -83,6 +83,21 @@ namespace Pixelz.Tests
             Assert.True(properties.Visible);
             Assert.Equal("32", properties.Controls["WidthBox"].Text);
 
+            // Cancelled values are not shown again, and Accept applies nothing while a box is not
+            // a whole number above zero.
+            properties.Controls["WidthBox"].Text = "50";
+            ((Button)properties.Controls["CancelButton"]).PerformClick();
+            ((Button)FormControl.form.Controls["picturePropertiesButton"]).PerformClick();
+            Assert.Equal("32", properties.Controls["WidthBox"].Text);
+            properties.Controls["WidthBox"].Text = "40";
+            properties.Controls["CellWidthBox"].Text = "x";
+            ((Button)properties.Controls["AcceptButton"]).PerformClick();
+            properties.Controls["CellWidthBox"].Text = "0";
+            ((Button)properties.Controls["AcceptButton"]).PerformClick();
+            Assert.True(properties.Visible);
+            Assert.Equal(32, DrawHandler.Width);
+            Assert.Equal(16, DrawHandler.cellWidth);
+
             properties.Controls["WidthBox"].Text = "40";
             properties.Controls["HeightBox"].Text = "20";
             properties.Controls["CellWidthBox"].Text = "8";

@@ -118,6 +118,8 @@ namespace Pixelz.Tests
 
             Editor.Frame(Keys.D2);
             Assert.Equal(Tools.PaintBucket, DrawHandler.tool);
+            Editor.Frame(Keys.D4);
+            Assert.Equal(Tools.Circle, DrawHandler.tool);
             Editor.Frame(Keys.D7);
             Assert.Equal(Tools.Noise, DrawHandler.tool);
             Assert.All(DrawHandler.texture, c => Assert.Equal(Color.TransparentBlack, c));
