@@ -91,18 +91,18 @@ namespace Pixelz
 
         public static void Draw(GameTime gameTime)
         {
-            float widthMod=1;
+            float scale=1;
             // Picks the larger of the two scales so the backdrop covers the client area. A 256x256
             // texture in an 800x600 window gets 800/256=3.125 and becomes 800x800.
             if ((float)background.Width / (float)Global.clientBounds.Width < (float)background.Height / (float)Global.clientBounds.Height)
             {
-                widthMod = (float)Global.clientBounds.Width / (float)background.Width;
+                scale = (float)Global.clientBounds.Width / (float)background.Width;
             }
             else
             {
-                widthMod = (float)Global.clientBounds.Height / (float)background.Height;
+                scale = (float)Global.clientBounds.Height / (float)background.Height;
             }
-            Global.spriteBatch.Draw(background, Vector2.Zero, null,Color.White,0f,Vector2.Zero,widthMod,SpriteEffects.None,0f);
+            Global.spriteBatch.Draw(background, Vector2.Zero, null,Color.White,0f,Vector2.Zero,scale,SpriteEffects.None,0f);
             // World space has 10 units per picture pixel; the mouse readout below divides by 10 to
             // match.
             View.Draw(DrawHandler.getPicture(), new Vector2(0, 0), null, Color.White, 0f, Vector2.Zero, 10f, SpriteEffects.None, 0f);

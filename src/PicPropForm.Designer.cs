@@ -144,7 +144,7 @@ namespace Pixelz
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Name = "PicPropForm";
             this.Text = "Picture Properties";
-            this.VisibleChanged += new System.EventHandler(this.PicPropForm_Shown);
+            this.VisibleChanged += new System.EventHandler(this.PicPropForm_VisibleChanged);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -47,7 +47,7 @@ namespace Pixelz
         /// The form is reused after Hide, so the boxes are refreshed from current values each time
         /// it is shown or hidden.
         /// </summary>
-        private void PicPropForm_Shown(object sender, EventArgs e)
+        private void PicPropForm_VisibleChanged(object sender, EventArgs e)
         {
             CellWidthBox.Text = DrawHandler.cellWidth.ToString();
             CellHeightBox.Text = DrawHandler.cellHeight.ToString();
