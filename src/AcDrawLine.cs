@@ -146,7 +146,7 @@ namespace Pixelz
                 if (replace)
                     pixels[x, y] = color;
                 else
-                    pixels[x, y] = Color.FromArgb(255, Calc.Lerp(pixels[x, y], color, (float)(color.A / 255.0f)));
+                    pixels[x, y] = Color.FromArgb(255, Calc.Lerp(pixels[x, y], color, color.A / 255.0f));
 
                 oldColors.Add(oldColor);
                 positions.Add(new Point(x, y));

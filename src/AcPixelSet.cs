@@ -34,7 +34,7 @@ namespace Pixelz
                 if (replace)
                     pixels[posX, posY] = colorSet;
                 else
-                    pixels[posX, posY] = Calc.Lerp(colorFrom, colorSet, (float)(colorSet.A / 255.0f));
+                    pixels[posX, posY] = Calc.Lerp(colorFrom, colorSet, colorSet.A / 255.0f);
             }
         }
 

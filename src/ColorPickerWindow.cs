@@ -73,11 +73,11 @@ namespace Pixelz
                 {
                     // Only clicks inside the 255 by 255 square, offset by spacing from the window
                     // corner, count as samples.
-                    if(new Rectangle(DrawRec.X + spacing, DrawRec.Y + spacing, 255, 255).Contains(new Point((int)Global.mouse.X, (int)Global.mouse.Y)))
+                    if(new Rectangle(DrawRec.X + spacing, DrawRec.Y + spacing, 255, 255).Contains(new Point(Global.mouse.X, Global.mouse.Y)))
                     {
                         // The sample is stored relative to the square, so each coordinate is
                         // 0..254 and fits the byte casts below.
-                        samplePos = new Point((int)Global.mouse.X - (DrawRec.X + spacing), (int)Global.mouse.Y - (DrawRec.Y + spacing));
+                        samplePos = new Point(Global.mouse.X - (DrawRec.X + spacing), Global.mouse.Y - (DrawRec.Y + spacing));
                         // This stores the raw x. It is inverted at use (1 - saturation/255) to
                         // match the texture's left-is-full layout.
                         saturation = (byte)samplePos.X;

@@ -51,7 +51,7 @@ namespace Pixelz
         {
             // The console covers the full width and 7/8 of the height. For example, 600 high gives
             // 525.
-            size = new Vector2(clientBounds.Width, (float)(clientBounds.Height * .875f));
+            size = new Vector2(clientBounds.Width, clientBounds.Height * .875f);
         }
         /// <summary>
         /// semi-Load the file, this does not load a file but prepares the console

@@ -86,8 +86,6 @@ namespace Pixelz
             Global.picture = new Texture2D(Global.graphics, Width, Height);
             Global.picture.SetData(texture);
 
-            Vector2 mouse = new Vector2(Global.mouse.X, Global.mouse.Y);
-
             Vector2 mouseReal = View.mousePos;
             Point mouseGrid = Global.gridPos(mouseReal, 10, 10);
 
@@ -576,10 +574,9 @@ namespace Pixelz
 
             // The previous frame's preview has been drawn by now, so it is disposed.
             if (preview != null) preview.Dispose();
-            Texture2D rtn = new Texture2D(Global.graphics, Width, Height);
-            rtn.SetData(texture);
-            preview = rtn;
-            return rtn;
+            preview = new Texture2D(Global.graphics, Width, Height);
+            preview.SetData(texture);
+            return preview;
         }
 
         /// <summary>

@@ -270,10 +270,9 @@ namespace Pixelz
         {
             if (toolWorking)
             {
-                MouseState t = e.Mouse;
                 // The stroke ends only when both buttons are up, so releasing one of two held
                 // buttons keeps it going.
-                if (t.LeftButton == ButtonState.Released)
+                if (e.Mouse.LeftButton == ButtonState.Released)
                 {
                     if (e.Mouse.RightButton == ButtonState.Released)
                     {

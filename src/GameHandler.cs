@@ -137,7 +137,7 @@ namespace Pixelz
             Global.spriteBatch.DrawString(Console.font, mouseText, new Vector2(Global.clientBounds.Width - Console.font.MeasureString(mouseText).X, Global.clientBounds.Height - 12), Color.Black);
             Global.spriteBatch.DrawString(Console.font, cellText, new Vector2(Global.clientBounds.Width - Console.font.MeasureString(cellText).X, Global.clientBounds.Height - 24), Color.Black);
 
-            if (paused) Global.spriteBatch.Draw(Global.dotSprite, new Rectangle(0, 0, Global.clientBounds.Width, Global.clientBounds.Height), new Color((float)Color.Black.R, (float)Color.Black.G, (float)Color.Black.B, 0.5f));
+            if (paused) Global.spriteBatch.Draw(Global.dotSprite, new Rectangle(0, 0, Global.clientBounds.Width, Global.clientBounds.Height), new Color(Color.Black.R, Color.Black.G, Color.Black.B, 0.5f));
         }
     }
 }

@@ -42,8 +42,7 @@ namespace Pixelz
             {//Load the prf file
                 using (StreamReader read = new StreamReader(path))
                 {
-                    string prediff = read.ReadLine();
-                    DirectoryLastUsed = prediff;
+                    DirectoryLastUsed = read.ReadLine();
                     read.Close();
                 }
                 // This also covers a stored directory that no longer exists and an empty file:
