@@ -37,8 +37,8 @@ namespace Pixelz
             colorReg = Color.FromArgb(255, 110, 127, 128);
             colorHover = Color.FromArgb(255, 112, 128, 144);
             colorPress = Color.FromArgb(255, 112, 128, 200);
-            colorText = Color.FromArgb(255, 0, 0, 0);
-            colorOutline = Color.FromArgb(255, 0, 0, 0);
+            colorText = Color.Black;
+            colorOutline = Color.Black;
         }
         public Button(Window window, Texture2D image, RectangleF rec)
         {
@@ -49,8 +49,8 @@ namespace Pixelz
             colorReg = Color.FromArgb(255, 110, 127, 128);
             colorHover = Color.FromArgb(255, 112, 128, 144);
             colorPress = Color.FromArgb(255, 112, 128, 200);
-            colorText = Color.FromArgb(255, 255, 255, 255);
-            colorOutline = Color.FromArgb(255, 0, 0, 0);
+            colorText = Color.White;
+            colorOutline = Color.Black;
         }
         public virtual void Update()
         {

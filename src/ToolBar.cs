@@ -32,8 +32,8 @@ namespace Pixelz
         public static void LoadContent()
         {
             recolorEffect = Global.Load<Effect>("recolor");
-            recolorEffect.Parameters["replaceColor1"].SetValue(new Color(255, 0, 0, 255).ToVector4());
-            recolorEffect.Parameters["replaceColor2"].SetValue(new Color(0, 0, 255, 255).ToVector4());
+            recolorEffect.Parameters["replaceColor1"].SetValue(Color.Red.ToVector4());
+            recolorEffect.Parameters["replaceColor2"].SetValue(Color.Blue.ToVector4());
 
             iconSheet = Global.LoadTex("toolSheet");
 
